@@ -1,0 +1,10 @@
+using Jokes;
+using UnityEngine;
+namespace Jokes
+{
+    /// <summary>
+    /// Punchline asset; its genre decides when setup and topic disagree.
+    /// </summary>
+    [CreateAssetMenu(menuName = "Joke/Punchline", fileName = "Punchline")]
+    public class Punchline : JokeSegment { }
+}
