@@ -16,7 +16,7 @@ public class AudienceMoodLights: MonoBehaviour
 
         for (int i = 0; i < lightsAmount; i++)
         {
-            bulbLightSource[^1].enabled = enableLights;
+            bulbLightSource[i].enabled = enableLights;
             
         }
     }

@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum LightState{
-    Unlit,
-    Lit,
-    Flicker,
-}
-
 /// <summary>
 /// The material follows myState. A change is detected by comparing it with Previous each frame.
 /// </summary>

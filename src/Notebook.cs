@@ -1,6 +1,6 @@
 using System.Linq;
 using UnityEngine;
-using static Jokes;
+using Jokes;
 
 public class Notebook : Singleton<Notebook>
 {

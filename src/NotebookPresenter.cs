@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static Jokes;
+using Jokes;
 
 public class NotebookPresenter : MonoBehaviour
 {
