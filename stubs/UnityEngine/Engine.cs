@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameTime = 0.02f;
+        const float FrameTime = 0.02f;
 
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly HashSet<KeyCode> releasedKeys = new HashSet<KeyCode>();
