@@ -2,8 +2,8 @@
 // step. In each frame every new component on an active object gets Awake, then Start (a Start that
 // returns IEnumerator runs as a coroutine), then every started, enabled component on an active
 // object gets Update, then the coroutines and tweens whose wait is over go on. Awake, Start and
-// Update are found by name, private ones too, the most derived only. Components added while the
-// scene is built wait for the next frame, so all of them get Awake before any gets Start.
+// Update are found by name, private ones too, the most derived only. Components added, while the
+// scene is built or later, wait for the next frame, so all of them get Awake before any gets Start.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 // Stand-in for the engine's objects (the engine itself is not here): Object, GameObject, Component,
 // Transform, Behaviour, MonoBehaviour and ScriptableObject, with only the members that src/ and
-// example/ call. A destroyed object compares equal to null, as in the engine.
+// example/ call. A destroyed object compares equal to null, as in the engine. Each position is
+// kept on its own transform: a child does not move with its parent.
 using System;
 using System.Collections;
 using System.Collections.Generic;
