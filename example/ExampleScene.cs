@@ -56,10 +56,10 @@ public class ExampleScene
 
         var packs = new List<Pack>
         {
-            Pack(Part<Setup>("My landlord said", Genre.Dark, 1), Part<Punchline>("the rent is to die for", Genre.Dark, 2), Part<Topic>("Housing", Genre.Dark, 1)),
-            Pack(Part<Setup>("I tried yoga once", Genre.Slapstick, 2), Part<Punchline>("and the mat won", Genre.Physical, 3), Part<Topic>("Fitness", Genre.Satire, 3)),
-            Pack(Part<Setup>("A pun walks into a bar", Genre.Wordplay, 3), Part<Punchline>("and gets a round of groans", Genre.Absurd, 1), Part<Topic>("Puns", Genre.Wordplay, 2)),
-            Pack(Part<Setup>("My cat reads the news", Genre.Absurd, 2), Part<Punchline>("then cancels me", Genre.Sarcasm, 2), Part<Topic>("Pets", Genre.Niche, 1)),
+            MakePack(Part<Setup>("My landlord said", Genre.Dark, 1), Part<Punchline>("the rent is to die for", Genre.Dark, 2), Part<Topic>("Housing", Genre.Dark, 1)),
+            MakePack(Part<Setup>("I tried yoga once", Genre.Slapstick, 2), Part<Punchline>("and the mat won", Genre.Physical, 3), Part<Topic>("Fitness", Genre.Satire, 3)),
+            MakePack(Part<Setup>("A pun walks into a bar", Genre.Wordplay, 3), Part<Punchline>("and gets a round of groans", Genre.Absurd, 1), Part<Topic>("Puns", Genre.Wordplay, 2)),
+            MakePack(Part<Setup>("My cat reads the news", Genre.Absurd, 2), Part<Punchline>("then cancels me", Genre.Sarcasm, 2), Part<Topic>("Pets", Genre.Niche, 1)),
         };
 
         scene.Player = Make<PlayerController>("Player");
@@ -92,23 +92,23 @@ public class ExampleScene
         scene.Comics.Stool3 = Place("Stool3", new Vector3(6, 0, -4));
         scene.Comics.OnStage = Quaternion.Euler(0, 180, 0);
         scene.Comics.OnStool = Quaternion.Euler(0, 270, 0);
-        scene.Comics.safeComic = Comic("SafeComic", scene.Comics.Stool1, packs[2], packs[3]);
-        scene.Comics.darkComic = Comic("DarkComic", scene.Comics.Stool2, packs[0]);
-        scene.Comics.cheesyComic = Comic("CheesyComic", scene.Comics.Stool3, packs[1], packs[3]);
+        scene.Comics.safeComic = MakeComic("SafeComic", scene.Comics.Stool1, packs[2], packs[3]);
+        scene.Comics.darkComic = MakeComic("DarkComic", scene.Comics.Stool2, packs[0]);
+        scene.Comics.cheesyComic = MakeComic("CheesyComic", scene.Comics.Stool3, packs[1], packs[3]);
 
         scene.Audience = Make<AudienceBehaviour>("Audience");
         scene.Audience.FullScore = 10;
         scene.Audience.toughness = 4;
         scene.Audience.toughnessText = Make<TextMeshPro>("ToughnessText");
         scene.Audience.AttackText = Make<TextMeshPro>("AttackText");
-        GroupBehaviour goths = Group("Goths", 3, scene.Audience.transform);
+        GroupBehaviour goths = MakeGroup("Goths", 3, scene.Audience.transform);
         goths.Dark = 2;
         goths.Sarcasm = 1;
-        GroupBehaviour families = Group("Families", 2, scene.Audience.transform);
+        GroupBehaviour families = MakeGroup("Families", 2, scene.Audience.transform);
         families.Dark = -1;
         families.Slapstick = 2;
         families.Physical = 1;
-        GroupBehaviour students = Group("Students", 2, scene.Audience.transform);
+        GroupBehaviour students = MakeGroup("Students", 2, scene.Audience.transform);
         students.Wordplay = 1;
         students.Absurd = 2;
         scene.Groups = new List<GroupBehaviour> { goths, families, students };
@@ -225,7 +225,7 @@ public class ExampleScene
         return part;
     }
 
-    static Pack Pack(Setup setup, Punchline punchline, Topic topic)
+    static Pack MakePack(Setup setup, Punchline punchline, Topic topic)
     {
         Pack pack = ScriptableObject.CreateInstance<Pack>();
         pack.name = setup.name;
@@ -235,7 +235,7 @@ public class ExampleScene
         return pack;
     }
 
-    static Comic Comic(string name, Transform stool, params Pack[] packs)
+    static Comic MakeComic(string name, Transform stool, params Pack[] packs)
     {
         Comic comic = Make<Comic>(name);
         comic.transform.position = stool.position;
@@ -243,7 +243,7 @@ public class ExampleScene
         return comic;
     }
 
-    static GroupBehaviour Group(string name, int persons, Transform audience)
+    static GroupBehaviour MakeGroup(string name, int persons, Transform audience)
     {
         GroupBehaviour group = Make<GroupBehaviour>(name, audience);
         group.title = Make<TextMeshPro>(name + "Title");
