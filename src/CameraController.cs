@@ -98,30 +98,35 @@ public class CameraController : MonoBehaviour
     {
         playerCamera.transform.DORotate(notebookView, rotationSpeed);
         ZoomingIn = true;
+        ZoomingOut = false;
     }
 
     public void LookAtAudience()
     {
         playerCamera.transform.DORotate(stageView, rotationSpeed);
         ZoomingOut = true;
+        ZoomingIn = false;
     }
 
     public void LookAtCrowed()
     {
         playerCamera.transform.DORotate(audienceView, rotationSpeed);
         ZoomingOut = true;
+        ZoomingIn = false;
     }
 
     public void LookAtComics()
     {
         playerCamera.transform.DORotate(comicView, rotationSpeed);
         ZoomingOut = true;
+        ZoomingIn = false;
     }
     
     public void LookAtBartender()
     {
         playerCamera.transform.DORotate(barView, rotationSpeed);
         ZoomingOut = true;
+        ZoomingIn = false;
     }
     #endregion
 }

@@ -102,7 +102,7 @@ public class SceneTests : SceneTest
     }
 
     [Fact]
-    public void OnStageKeys_TurnToTheNotebookZoomingIn_ThenToTheAudienceZoomingOut()
+    public void OnStageKeys_TurnToTheNotebookZoomingIn_ThenToTheAudienceZoomingOut_EvenMidZoom()
     {
         ToTheSet();
         Play("RightArrow", "wait 26");
@@ -111,6 +111,10 @@ public class SceneTests : SceneTest
         Play("W", "wait 26");
         Assert.Equal(new Vector3(0, 180, 0), CameraAngles);
         Assert.Equal(60, scene.Camera.m_Lens.FieldOfView);
+        Play("RightArrow", "wait 5", "W", "wait 1");
+        Assert.True(scene.Camera.m_Lens.FieldOfView > 55);
+        Play("RightArrow", "wait 30");
+        Assert.Equal(35, scene.Camera.m_Lens.FieldOfView);
     }
 
     [Fact]
