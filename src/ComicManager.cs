@@ -83,12 +83,12 @@ public class ComicManager : MonoBehaviour
 
     IEnumerator NextComic()
     {
-        Singleton<ToBlackFade>.Instance.ToBlack();
+        ToBlackFade.Instance.ToBlack();
 
         // The first comic goes on without the sound; every later switch plays it.
         if (comicIndex != 0)
         {
-            Singleton<GameController>.Instance.AudioManager.PlaySound("pen", transform.position);
+            GameController.Instance.AudioManager.PlaySound("pen", transform.position);
         }
 
         // The wait of 2.1 seconds covers the fade so comics move while the screen is black.
@@ -100,7 +100,7 @@ public class ComicManager : MonoBehaviour
         activeJoke = null;
         comicIndex++;
 
-        Singleton<ToBlackFade>.Instance.ToTransparent();
+        ToBlackFade.Instance.ToTransparent();
 
         yield return new WaitForSeconds(2.1f);
         comic.TellJoke();
@@ -133,11 +133,11 @@ public class ComicManager : MonoBehaviour
         comicIndex = 0;
         activeJoke = null;
 
-        Singleton<ToBlackFade>.Instance.ToBlack();
+        ToBlackFade.Instance.ToBlack();
 
         yield return new WaitForSeconds(2.1f);
 
-        Singleton<GameController>.Instance.AudioManager.PlaySound("pen", transform.position);
+        GameController.Instance.AudioManager.PlaySound("pen", transform.position);
 
         safeComic.transform.SetPositionAndRotation(Stool1.position, OnStool);
         darkComic.transform.SetPositionAndRotation(Stool2.position, OnStool);
@@ -145,9 +145,9 @@ public class ComicManager : MonoBehaviour
 
         // Toggles rather than shows, so the set button is expected to be hidden when the rotation
         // ends.
-        Singleton<GameController>.Instance.ToggleDoSetUI();
+        GameController.Instance.ToggleDoSetUI();
 
-        Singleton<ToBlackFade>.Instance.ToTransparent();
+        ToBlackFade.Instance.ToTransparent();
 
         yield return new WaitForSeconds(2.1f);
     }

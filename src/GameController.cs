@@ -55,30 +55,30 @@ public class GameController : Singleton<GameController>
 
     public System.Collections.IEnumerator MovePlayerToStage()
     {
-        Singleton<ToBlackFade>.Instance.ToBlack();
+        ToBlackFade.Instance.ToBlack();
         yield return new WaitForSeconds(0.5f);
 
         // Filled while the screen is black, so the new entries appear only after the fade back in.
-        Singleton<Notebook>.Instance.GenerateNotebook();
+        Notebook.Instance.GenerateNotebook();
 
         Player.GetCameraController().LookAtAudience();
         Player.SetPosition(StagePosition);
         Player.OnStage = true;
 
-        Singleton<ToBlackFade>.Instance.ToTransparent();
+        ToBlackFade.Instance.ToTransparent();
         yield return new WaitForSeconds(0.5f);
     }
 
     public System.Collections.IEnumerator MovePlayerToBar()
     {
-        Singleton<ToBlackFade>.Instance.ToBlack();
+        ToBlackFade.Instance.ToBlack();
         yield return new WaitForSeconds(0.5f);
 
         Player.GetCameraController().LookAtCrowed();
         Player.SetPosition(BarPosition);
         Player.OnStage = false;
 
-        Singleton<ToBlackFade>.Instance.ToTransparent();
+        ToBlackFade.Instance.ToTransparent();
         yield return new WaitForSeconds(0.5f);
     }
 }

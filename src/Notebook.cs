@@ -31,9 +31,9 @@ public class Notebook : Singleton<Notebook>
         // Just a debug
         Debug.Log("Created Joke: attack: " + joke.Attack + " - genre: " + joke.Genre);
 
-        Singleton<GameController>.Instance.Player.WatchAudience();
+        GameController.Instance.Player.WatchAudience();
         // The crowd reaction is a coin flip and does not depend on the joke made.
-        Singleton<GameController>.Instance.AudioManager.PlaySound(Random.value > 0.5f ? "good" : "bad", transform.position);
+        GameController.Instance.AudioManager.PlaySound(Random.value > 0.5f ? "good" : "bad", transform.position);
 
         SelectedSetUp = null;
         SelectedPunchline = null;

@@ -31,7 +31,7 @@ public class PlayerController : MonoBehaviour
         // Waits a second before fading in and facing the crowd, which then marks the audience
         // view.
         yield return new WaitForSeconds(1);
-        Singleton<ToBlackFade>.Instance.ToTransparent();
+        ToBlackFade.Instance.ToTransparent();
 
         _cameraController.LookAtCrowed();
         atAudience = true;
