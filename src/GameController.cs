@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -53,7 +54,7 @@ public class GameController : Singleton<GameController>
         Player.OnStage = false;
     }
 
-    public System.Collections.IEnumerator MovePlayerToStage()
+    public IEnumerator MovePlayerToStage()
     {
         ToBlackFade.Instance.ToBlack();
         yield return new WaitForSeconds(0.5f);
@@ -69,7 +70,7 @@ public class GameController : Singleton<GameController>
         yield return new WaitForSeconds(0.5f);
     }
 
-    public System.Collections.IEnumerator MovePlayerToBar()
+    public IEnumerator MovePlayerToBar()
     {
         ToBlackFade.Instance.ToBlack();
         yield return new WaitForSeconds(0.5f);

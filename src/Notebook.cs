@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Jokes;
@@ -10,9 +11,9 @@ public class Notebook : Singleton<Notebook>
     public Punchline SelectedPunchline { get; set; }
     public Topic SelectedTopic { get; set; }
     public bool HasJoke => SelectedPunchline != null && SelectedSetUp != null && SelectedTopic != null;
-    public System.Collections.Generic.List<Jokes.Pack> JokePacks = new();
+    public List<Pack> JokePacks = new();
 
-    private readonly System.Collections.Generic.List<(Segment Setup, Segment Punchline, Segment Topic)> jokesSegments = new();
+    private readonly List<(Segment Setup, Segment Punchline, Segment Topic)> jokesSegments = new();
 
     private void Awake()
     {
