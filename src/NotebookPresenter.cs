@@ -11,13 +11,13 @@ public class NotebookPresenter : MonoBehaviour
     /// One presenter is created per entry and nothing is cleared first, so repeat calls add more
     /// rows.
     /// </summary>
-    public void DisplayJokes(List<(Segment Segment1, Segment Segment2, Segment Segment3)> segments)
+    public void DisplayJokes(List<(Segment Setup, Segment Punchline, Segment Topic)> segments)
     {
         foreach (var s in segments)
         {
             var presenter = Instantiate(PresenterPrefab, listParent);
             // The tuple order must be setup, punchline, topic, matching the casts.
-            presenter.SetData((Setup)s.Segment1.JokeSegment, (Punchline)s.Segment2.JokeSegment, (Topic)s.Segment3.JokeSegment);
+            presenter.SetData((Setup)s.Setup.JokeSegment, (Punchline)s.Punchline.JokeSegment, (Topic)s.Topic.JokeSegment);
             presenter.UpdateThePresenter();
         }
     }
