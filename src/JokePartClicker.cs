@@ -16,8 +16,7 @@ public class JokePartClicker : MonoBehaviour, IPointerClickHandler
     /// </summary>
     void Update()
     {
-        Mesh m = GetComponent<TMPro.TextMeshPro>().mesh;
-        GetComponent<MeshCollider>().sharedMesh= m;
+        GetComponent<MeshCollider>().sharedMesh = GetComponent<TMPro.TextMeshPro>().mesh;
      
     }
 
@@ -30,17 +29,17 @@ public class JokePartClicker : MonoBehaviour, IPointerClickHandler
         Debug.Log("SELECTED: - " + JokePart.name + " - ");
         if (typeof(Jokes.Setup) == typeOfPart)
         {
-            (Notebook.Instance.SelectedSetUp) = (JokePart) as Jokes.Setup;
+            Notebook.Instance.SelectedSetUp = JokePart as Jokes.Setup;
             return;
         }
         else if (typeOfPart == typeof(Jokes.Punchline))
         {
-            (Notebook.Instance.SelectedPunchline) = (JokePart) as Jokes.Punchline;
+            Notebook.Instance.SelectedPunchline = JokePart as Jokes.Punchline;
             return;
         }
         else if (typeOfPart == typeof(Jokes.Topic))
         {
-            (Notebook.Instance.SelectedTopic) = (JokePart) as Jokes.Topic;
+            Notebook.Instance.SelectedTopic = JokePart as Jokes.Topic;
             return;
         }
     }
