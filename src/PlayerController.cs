@@ -57,7 +57,8 @@ public class PlayerController : MonoBehaviour
             }
 
             if(atAudience)
-            {                 _cameraController.LookAtComics();
+            {
+                _cameraController.LookAtComics();
                 ResetFlags();
                 atComics = true;
                 return;
